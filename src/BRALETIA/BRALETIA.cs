@@ -1,5 +1,3 @@
-using BRALETIA.Forms;
-using M3Port;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
