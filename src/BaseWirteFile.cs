@@ -104,7 +104,9 @@ namespace BRALETIA
 
             }
             catch (Exception)
-            {}
+            {
+                return false;
+            }
             return true;
         }
     }

@@ -200,6 +200,7 @@ namespace BRALETIA
                     baseSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     baseSocket.Connect(serviceIp, servicePort);
                 }
+                baseSocket.ReceiveTimeout = timeOut;
             }
             catch (Exception ex)
             {
@@ -521,7 +522,7 @@ namespace BRALETIA
                 DateTime timeOutTime = DateTime.Now.AddMilliseconds(timeOut);
                 baseSocket.Send(sendcode);
                 byte[] receivebytes = new byte[maxSize];
-                int receiveLength = baseSocket.Receive(receivebytes);
+                int receiveLength = ReceiveRest(receivebytes, baseSocket.Receive(receivebytes));
                 if (receiveLength > 0)
                 {
                     receivebyte = new byte[receiveLength];
@@ -619,6 +620,24 @@ namespace BRALETIA
             }
         }
 
+        /// <summary>
+        /// 应答帧未收全时接着收，返回已收长度
+        /// </summary>
+        /// <param name="receivebytes"></param>
+        /// <param name="receiveLength">已收长度</param>
+        /// <returns></returns>
+        protected int ReceiveRest(byte[] receivebytes, int receiveLength)
+        {
+            int getLength = receiveLength;
+            while (getLength > 0 && receivebytes.Take(startBytes.Length).SequenceEqual(startBytes)
+                && receiveLength < startBytes.Length + 8 + headExplainLength + dataLengthLength + GetInt(receivebytes, startBytes.Length + 8 + headExplainLength) + crcLength + endBytes.Length)
+            {
+                getLength = baseSocket.Receive(receivebytes, receiveLength, receivebytes.Length - receiveLength, SocketFlags.None);
+                receiveLength += getLength;
+            }
+            return receiveLength;
+        }
+
         protected virtual int measureOffset { get { return BaseClass.GetSetting(ParamList, "_measureoffset", 0); } }
         protected virtual DataGetResult GetMMData(string datagettype, out MMDate mmdate)
         {
@@ -641,6 +660,8 @@ namespace BRALETIA
 
                 mmdate.ReceiveMessage = receivemsg;
                 mmdate.SendMessage = sendmsg;
+                if (result != DataGetResult.Succ)
+                    return result;
 
                 float[] getfloat = new float[getmsg.Length / 4];
                 Buffer.BlockCopy(getmsg, 0, getfloat, 0, getmsg.Length);
@@ -753,7 +774,7 @@ namespace BRALETIA
                     if (!baseSocket.Connected)
                         return DataGetResult.ConnClose;
                     int receiveLength;
-                    receiveLength = baseSocket.Receive(receivebytes);
+                    receiveLength = ReceiveRest(receivebytes, baseSocket.Receive(receivebytes));
 
                     if (receiveLength > 0)
                     {
@@ -819,7 +840,7 @@ namespace BRALETIA
                         return DataGetResult.ConnClose;
 
                     int receiveLength;
-                    receiveLength = baseSocket.Receive(receivebytes);
+                    receiveLength = ReceiveRest(receivebytes, baseSocket.Receive(receivebytes));
 
                     if (receiveLength > 0)
                     {

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -75,6 +76,13 @@ namespace BRALETIA.Tests
                 Assert.Contains("00 00 F1 42", form.TextOf("txtReceiveMessage"));
                 form.Press("btn_B_MeasurementResult");
                 Assert.EndsWith("获取B面测量结果失败（Fail）", form.LastLog());
+
+                form.Connect(Tool.Peer(Tool.Frame(120.5f, 121.25f), 30), 1);
+                form.Press("btn_1_MeasurementResult");
+                Assert.Equal("1#测量结果为：120.5,121.25", form.TextOf("txtDate"));
+                form.Connect(Tool.Peer(null, 3000), 1);
+                form.Press("btn_1_MeasurementResult");
+                Assert.EndsWith("获取1#测量结果失败（UnKnownFail）", form.LastLog());
             }
         }
 
@@ -89,6 +97,13 @@ namespace BRALETIA.Tests
                     form.Press("btn_1_FiltrationMMData");
                     Assert.Equal("1#毫米数据为：\r\n扫描趟数：15\r\n毫米数据：" + Tool.MM(15) + ",", form.TextOf("txtDate"));
                 }
+
+                form.Connect(Tool.Peer(Tool.Frame(16, 1.5f, 2.5f), 30));
+                form.Press("btn_1_FiltrationMMData");
+                Assert.Equal("1#毫米数据为：\r\n扫描趟数：16\r\n毫米数据：16,1.5,2.5,", form.TextOf("txtDate"));
+                form.Connect(Tool.Peer(null, 0));
+                form.Press("btn_1_FiltrationMMData");
+                Assert.EndsWith("获取1#毫米数据失败（Fail）", form.LastLog());
             }
         }
 
@@ -104,6 +119,10 @@ namespace BRALETIA.Tests
                 Assert.Contains(Tool.Hex("ATLWEIGHT_2"), form.TextOf("txt_SendMessage"));
                 Assert.StartsWith("B6 1D 27 F6 DB 7D F2 3F 02 00", form.TextOf("txtReceiveMessage"));
                 Assert.Contains("00 00 C5 42", form.TextOf("txtReceiveMessage"));
+
+                form.Connect(Tool.Peer(Tool.Frame(98.5f), 30));
+                form.Press("btnGetMessage");
+                Assert.EndsWith("00 00 C5 42 " + BitConverter.ToString(Tool.Frame(98.5f), 48).Replace("-", " ") + " ", form.TextOf("txtReceiveMessage"));
             }
         }
 
@@ -143,6 +162,11 @@ namespace BRALETIA.Tests
                 Assert.EndsWith(",16," + Tool.MM(16) + ",", mm[2]);
                 Assert.Equal(3, measure.Length);
                 Assert.EndsWith(",16,120.5", measure[2]);
+
+                BaseWirteFile file = new BaseWirteFile();
+                file.OpenFile("closed.csv", "");
+                file.CloseFile();
+                Assert.False(file.WirteFile("x"));
             }
         }
     }

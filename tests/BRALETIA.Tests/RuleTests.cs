@@ -1,10 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using Xunit;
 
 namespace BRALETIA.Tests
@@ -26,25 +23,11 @@ namespace BRALETIA.Tests
                 form.Press("btn_2_MeasurementResult");
                 Assert.Equal("2#测量结果为：5,0,7", form.TextOf("txtDate"));
 
-                byte[] answer = new byte[56];
-                new byte[] { 0xb6, 0x1d, 0x27, 0xf6, 0xdb, 0x7d, 0xf2, 0x3f, 0x02 }.CopyTo(answer, 0);
-                new byte[] { 0x71, 0xd4, 0x45, 0x0b, 0x58, 0x14, 0x21, 0x40 }.CopyTo(answer, 48);
-                TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
-                peer.Start();
-                Thread served = new Thread(() =>
-                {
-                    using (Socket socket = peer.AcceptSocket())
-                    {
-                        socket.Receive(new byte[1024]);
-                        socket.Send(answer);
-                    }
-                });
-                served.Start();
-                form.Connect(((IPEndPoint)peer.LocalEndpoint).Port);
+                byte[] answer = Tool.Frame();
+                answer[44] ^= 1;
+                form.Connect(Tool.Peer(answer, 0));
                 form.Press("btn_1_MeasurementResult");
                 Assert.EndsWith("获取1#测量结果失败（WorryDataBack）", form.LastLog());
-                served.Join();
-                peer.Stop();
             }
         }
 

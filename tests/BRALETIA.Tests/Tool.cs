@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -96,6 +97,44 @@ namespace BRALETIA.Tests
                 }
             }
             throw new TimeoutException("替身未启动");
+        }
+
+        /// <summary>
+        /// 只接一个连接的对端：每个请求都回answer，先发前20个字节，停pause毫秒再发其余；answer为null时不回，停pause毫秒后断开
+        /// </summary>
+        public static int Peer(byte[] answer, int pause)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                using (Socket socket = listener.AcceptSocket())
+                {
+                    while (socket.Receive(new byte[1024]) > 0 && answer != null)
+                    {
+                        socket.Send(answer, 20, SocketFlags.None);
+                        Thread.Sleep(pause);
+                        socket.Send(answer, 20, answer.Length - 20, SocketFlags.None);
+                    }
+                    Thread.Sleep(pause);
+                }
+                listener.Stop();
+            }) { IsBackground = true }.Start();
+            return ((IPEndPoint)listener.LocalEndpoint).Port;
+        }
+
+        /// <summary>
+        /// 成功的应答帧
+        /// </summary>
+        public static byte[] Frame(params float[] values)
+        {
+            List<byte> frame = new List<byte> { 0xb6, 0x1d, 0x27, 0xf6, 0xdb, 0x7d, 0xf2, 0x3f, 0x02 };
+            frame.AddRange(new byte[31]);
+            frame.AddRange(BitConverter.GetBytes(values.Length * 4));
+            frame.AddRange(values.SelectMany(BitConverter.GetBytes));
+            frame.AddRange(BaseClass.GetCRC32(frame.ToArray(), frame.Count));
+            frame.AddRange(new byte[] { 0x71, 0xd4, 0x45, 0x0b, 0x58, 0x14, 0x21, 0x40 });
+            return frame.ToArray();
         }
 
         /// <summary>

@@ -241,7 +241,7 @@ namespace BRALETIA
                 dcProtocol = null;
                 HideAllControls();
                 IsAgreementJudge = 0;
-                timer1.Dispose();
+                timer1.Stop();
                 ShowLog("连接已断开");
             }
         }
