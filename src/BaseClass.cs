@@ -127,14 +127,13 @@ namespace BRALETIA
             {
                 return null;
             }
-            int num = length;
-            ulong num2 = uint.MaxValue;
-            for (int i = 0; i < num; i++)
+            ulong crc = uint.MaxValue;
+            for (int i = 0; i < length; i++)
             {
-                num2 = ((num2 >> 8) ^ CrcTable[(num2 & 0xFF) ^ bytes[i + startindex]]);
+                crc = ((crc >> 8) ^ CrcTable[(crc & 0xFF) ^ bytes[i + startindex]]);
             }
 
-            byte[] outarray = BitConverter.GetBytes(num2 ^ 0xFFFFFFFF);
+            byte[] outarray = BitConverter.GetBytes(crc ^ 0xFFFFFFFF);
             byte[] retarray = new byte[4];
             Array.Copy(outarray, retarray, retarray.Length);
             return retarray;
@@ -147,13 +146,13 @@ namespace BRALETIA
                 if (_crcTable == null || _crcTable.Length == 0)
                 {
                     _crcTable = new ulong[256];
-                    ulong num = 79764919uL;
+                    ulong polynomial = 79764919uL;
                     for (int i = 0; i <= 255; i++)
                     {
                         _crcTable[i] = (Reflect((ulong)i, 8) << 24);
                         for (int j = 0; j < 8; j++)
                         {
-                            _crcTable[i] = (_crcTable[i] << 1) ^ (((_crcTable[i] & 0x80000000) != 0L) ? num : 0);
+                            _crcTable[i] = (_crcTable[i] << 1) ^ (((_crcTable[i] & 0x80000000) != 0L) ? polynomial : 0);
                         }
 
                         _crcTable[i] = Reflect(_crcTable[i], 32);
@@ -167,17 +166,17 @@ namespace BRALETIA
         // 值反射() 
         private static ulong Reflect(ulong re, byte ch)
         {
-            ulong num = 0uL;
+            ulong reflected = 0uL;
             for (int i = 1; i < ch + 1; i++)
             {
                 if ((re & 1) != 0)
                 {
-                    num |= (ulong)(1L << ch - i);
+                    reflected |= (ulong)(1L << ch - i);
                 }
                 re >>= 1;
             }
 
-            return num;
+            return reflected;
         }
         /// <summary> 
         /// CRC32计算 结果是小字节序 
@@ -251,17 +250,17 @@ namespace BRALETIA
                 {
                     Directory.CreateDirectory(logdirec);
                 }
-                string text = logdirec + "\\" + now.ToString("yyyyMM");
-                if (!Directory.Exists(text))
+                string monthdirec = logdirec + "\\" + now.ToString("yyyyMM");
+                if (!Directory.Exists(monthdirec))
                 {
-                    Directory.CreateDirectory(text);
+                    Directory.CreateDirectory(monthdirec);
                 }
-                string text2 = text + "\\" + now.ToString("dd") + logtype + ".log";
-                if (!File.Exists(text2))
+                string logfile = monthdirec + "\\" + now.ToString("dd") + logtype + ".log";
+                if (!File.Exists(logfile))
                 {
-                    File.Create(text2).Close();
+                    File.Create(logfile).Close();
                 }
-                StreamWriter streamWriter = new StreamWriter(text2, append: true);
+                StreamWriter streamWriter = new StreamWriter(logfile, append: true);
                 streamWriter.WriteLine(now.ToString() + "：" + msg);
                 streamWriter.Close();
             }
