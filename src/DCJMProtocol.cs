@@ -308,11 +308,11 @@ namespace BRALETIA
         /// 获取float数据列表
         /// </summary>
         /// <param name="datagettype"></param>
-        /// <param name="intvals"></param>
+        /// <param name="floatvals"></param>
         /// <returns></returns>
-        protected virtual DataGetResult GetFloatList(string datagettype, out float[] intvals, int offset = 0)
+        protected virtual DataGetResult GetFloatList(string datagettype, out float[] floatvals, int offset = 0)
         {
-            intvals = null;
+            floatvals = null;
             try
             {
                 byte[] getmsg;
@@ -326,11 +326,11 @@ namespace BRALETIA
                 if (getmsg == null || getmsg.Length == 0 || (getmsg.Length - offset) % 4 != 0)
                     return DataGetResult.WorryDataBack;
 
-                intvals = new float[(getmsg.Length - offset) / 4];
+                floatvals = new float[(getmsg.Length - offset) / 4];
 
-                for (int i = 0; i < intvals.Length; i++)
+                for (int i = 0; i < floatvals.Length; i++)
                 {
-                    intvals[i] = GetFloat(getmsg, i * 4);//低
+                    floatvals[i] = GetFloat(getmsg, i * 4);//低
                 }
                 return result;
             }
@@ -388,7 +388,7 @@ namespace BRALETIA
                 for (int i = 0; 4 + dataindex <= getmsg.Length; i++)
                 {
                     smd.weightList.Add(GetFloat(getmsg, dataindex));
-                    if (smd.weightList[i] == 1000000.0f)
+                    if (smd.weightList[i] == MP_PublicClass.FailNum)
                         smd.weightList[i] = 0.0f;
                     dataindex += 4;
                 }
@@ -432,10 +432,7 @@ namespace BRALETIA
             receivemsg = null;
             sendmsg = null;
             byte[] sendcode = GetSendBytes(requesttype, code_RorW, feedbacktype, datagettype, data);
-            DataGetResult result = DataGetResult.UnKnownFail;
-
-            result = SendGetMsg(sendcode, out getcode, out receivemsg, out sendmsg);
-            return result;
+            return SendGetMsg(sendcode, out getcode, out receivemsg, out sendmsg);
         }
 
         /// <summary>
@@ -452,8 +449,7 @@ namespace BRALETIA
             if (!IsConnect)
                 return DataGetResult.ConnClose;
             byte[] sendcode = GetSendBytes(requesttype, code_RorW, feedbacktype, datagettype, data);
-            DataGetResult result = DataGetResult.UnKnownFail;
-            result = SendMsg(sendcode);
+            DataGetResult result = SendMsg(sendcode);
             if (result != DataGetResult.Succ)
             {
                 for (int i = 1; i < tryTime; i++)
@@ -572,10 +568,7 @@ namespace BRALETIA
                 beginindex++;
 
                 //解析头部说明
-                for (int i = 0; i < 4 + headExplainLength; i++)
-                {
-                    beginindex += 1;
-                }
+                beginindex += 4 + headExplainLength;
 
                 //解析数据长度
                 string datalen = "";
@@ -675,7 +668,6 @@ namespace BRALETIA
 
                 if (MainForm.IsAgreementJudge == 1)
                 {
-                    float index = BitConverter.ToSingle(getmsg, 0);
                     mmdate.MeasureCount = int.Parse(getfloat[0].ToString());
 
                     for (int i = 0; i < getfloat.Length; i++)
@@ -685,8 +677,6 @@ namespace BRALETIA
                 }
 
                 byte[] all = new byte[getmsg.Length - 56];
-                string index1 = System.Text.Encoding.Default.GetString(all);
-                string index3 = System.Text.Encoding.Default.GetString(getmsg);
 
 
                 if (MainForm.IsAgreementJudge == 0)
@@ -756,7 +746,6 @@ namespace BRALETIA
                 if (!IsConnect)
                     return DataGetResult.ConnClose;
                 byte[] sendcode = GetSendBytes(requesttype, code_RorW, feedbacktype, datagettype, GetBytes(data));
-                string send = Encoding.Default.GetString(sendcode);
                 string showsend = "";
                 for (int i = 0; i < sendcode.Length; i++)
                 {
@@ -818,7 +807,6 @@ namespace BRALETIA
                 if (!IsConnect)
                     return DataGetResult.ConnClose;
                 byte[] sendcode = GetSendBytes(requesttype, code_RorW, feedbacktype, datagettype, GetBytes(data));
-                string send = Encoding.Default.GetString(sendcode);
                 string showsend = "";
                 for (int i = 0; i < sendcode.Length; i++)
                 {
