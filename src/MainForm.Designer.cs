@@ -44,7 +44,7 @@ namespace BRALETIA
             this.txt_Port = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.cbxTypeOfMeasurementSoftware = new System.Windows.Forms.ComboBox();
-            this.cbxMeasurementSoftwareIP = new System.Windows.Forms.TextBox();
+            this.txtMeasurementSoftwareIP = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.btnDisConnection = new System.Windows.Forms.Button();
             this.btnConnection = new System.Windows.Forms.Button();
@@ -105,7 +105,7 @@ namespace BRALETIA
             this.panel1.Controls.Add(this.txt_Port);
             this.panel1.Controls.Add(this.label3);
             this.panel1.Controls.Add(this.cbxTypeOfMeasurementSoftware);
-            this.panel1.Controls.Add(this.cbxMeasurementSoftwareIP);
+            this.panel1.Controls.Add(this.txtMeasurementSoftwareIP);
             this.panel1.Controls.Add(this.label2);
             this.panel1.Controls.Add(this.btnDisConnection);
             this.panel1.Controls.Add(this.btnConnection);
@@ -212,13 +212,13 @@ namespace BRALETIA
             this.cbxTypeOfMeasurementSoftware.Size = new System.Drawing.Size(90, 20);
             this.cbxTypeOfMeasurementSoftware.TabIndex = 53;
             // 
-            // cbxMeasurementSoftwareIP
+            // txtMeasurementSoftwareIP
             // 
-            this.cbxMeasurementSoftwareIP.Location = new System.Drawing.Point(299, 14);
-            this.cbxMeasurementSoftwareIP.Name = "cbxMeasurementSoftwareIP";
-            this.cbxMeasurementSoftwareIP.Size = new System.Drawing.Size(90, 21);
-            this.cbxMeasurementSoftwareIP.TabIndex = 51;
-            this.cbxMeasurementSoftwareIP.Text = "127.0.0.1";
+            this.txtMeasurementSoftwareIP.Location = new System.Drawing.Point(299, 14);
+            this.txtMeasurementSoftwareIP.Name = "txtMeasurementSoftwareIP";
+            this.txtMeasurementSoftwareIP.Size = new System.Drawing.Size(90, 21);
+            this.txtMeasurementSoftwareIP.TabIndex = 51;
+            this.txtMeasurementSoftwareIP.Text = "127.0.0.1";
             // 
             // label2
             // 
@@ -623,7 +623,7 @@ namespace BRALETIA
         private TextBox txt_Port;
         private Label label3;
         private ComboBox cbxTypeOfMeasurementSoftware;
-        private TextBox cbxMeasurementSoftwareIP;
+        private TextBox txtMeasurementSoftwareIP;
         private Label label2;
         private GroupBox groupBox2;
         private GroupBox groupBox1;

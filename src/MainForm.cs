@@ -104,7 +104,7 @@ namespace BRALETIA
             }
 
             paramlist = BaseClass.GetSettings("DataSetting.ini");
-            paramlist.Add("_serviceip", cbxMeasurementSoftwareIP.Text);
+            paramlist.Add("_serviceip", txtMeasurementSoftwareIP.Text);
             paramlist.Add("_serviceport", txt_Port.Text);
             if (cbxTypeOfMeasurementSoftware.SelectedIndex == -1)
             {
