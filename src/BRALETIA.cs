@@ -61,7 +61,7 @@ namespace BRALETIA
         {
             try
             {
-                var r= (SystemStatus)Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings[sign]);
+                var r= (SystemStatus)int.Parse(System.Configuration.ConfigurationManager.AppSettings[sign]);
                 _SaveLog(sign + "获取", true);
                 return r;
             }

@@ -80,7 +80,8 @@ namespace BRALETIA
         public static int GetSetting(this Dictionary<string, string> dataParams, string key, int defval = 0)
         {
             int val = defval;
-            int.TryParse(dataParams.GetSetting(key, defval.ToString()), out val);
+            if (!int.TryParse(dataParams.GetSetting(key, defval.ToString()), out val))
+                val = defval;
             return val;
         }
         /// <summary>

@@ -168,7 +168,7 @@ namespace BRALETIA
         {
             try
             {
-                if (baseSocket != null && baseSocket.Connected)
+                if (baseSocket != null)
                 {
                     baseSocket.Close();
                     baseSocket = null;
@@ -330,7 +330,7 @@ namespace BRALETIA
 
                 for (int i = 0; i < floatvals.Length; i++)
                 {
-                    floatvals[i] = GetFloat(getmsg, i * 4);//低
+                    floatvals[i] = GetFloat(getmsg, offset + i * 4);//低
                 }
                 return result;
             }

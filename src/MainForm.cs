@@ -111,6 +111,7 @@ namespace BRALETIA
                 MessageBox.Show("请先选择测量软件类型！");
                 return;
             }
+            dcProtocol?.Close();
             dcProtocol = new DCJMProtocol();
             dcProtocol.Init(paramlist);
             dcProtocol.Connect();
@@ -575,7 +576,7 @@ namespace BRALETIA
                     LastScant__mmdate_1 = measureFilterData1.MeasureCount;
                 }
             }
-            if (result2_mmdate == DataGetResult.Succ)
+            if (result2_mmdate == DataGetResult.Succ && result2_measuredate == DataGetResult.Succ)
             {
                 if (measureFilterData2.MeasureCount != LastScant__mmdate_2)
                 {
@@ -584,7 +585,7 @@ namespace BRALETIA
                     LastScant__mmdate_2 = measureFilterData2.MeasureCount;
                 }
             }
-            if (result3_mmdate == DataGetResult.Succ)
+            if (result3_mmdate == DataGetResult.Succ && result3_measuredate == DataGetResult.Succ)
             {
                 if (measureFilterData3.MeasureCount != LastScant__mmdate_3)
                 {
@@ -593,7 +594,7 @@ namespace BRALETIA
                     LastScant__mmdate_3 = measureFilterData3.MeasureCount;
                 }
             }
-            if (result4_mmdate == DataGetResult.Succ)
+            if (result4_mmdate == DataGetResult.Succ && result4_measuredate == DataGetResult.Succ)
             {
                 if (measureFilterData4.MeasureCount != LastScant__mmdate_4)
                 {
@@ -602,7 +603,7 @@ namespace BRALETIA
                     LastScant__mmdate_4 = measureFilterData4.MeasureCount;
                 }
             }
-            if (result5_mmdate == DataGetResult.Succ)
+            if (result5_mmdate == DataGetResult.Succ && result5_measuredate == DataGetResult.Succ)
             {
                 if (measureFilterData5.MeasureCount != LastScant__mmdate_5)
                 {
@@ -611,7 +612,7 @@ namespace BRALETIA
                     LastScant__mmdate_5 = measureFilterData5.MeasureCount;
                 }
             }
-            if (resultA_mmdate == DataGetResult.Succ)
+            if (resultA_mmdate == DataGetResult.Succ && resultA_measuredate == DataGetResult.Succ)
             {
                 if (measureFilterDataA.MeasureCount != LastScant__mmdate_A)
                 {
@@ -620,7 +621,7 @@ namespace BRALETIA
                     LastScant__mmdate_A = measureFilterDataA.MeasureCount;
                 }
             }
-            if (resultB_mmdate == DataGetResult.Succ)
+            if (resultB_mmdate == DataGetResult.Succ && resultB_measuredate == DataGetResult.Succ)
             {
                 if (measureFilterDataB.MeasureCount != LastScant__mmdate_B)
                 {

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -31,6 +33,8 @@ namespace BRALETIA.Tests
         {
             using (MainForm form = Tool.NewForm())
             {
+                int peer = Tool.Peer(null, 0);
+                form.Connect(peer);
                 int port = Tool.StandIn("");
                 string[][] shown = { new[] { "1", "2", "A" }, new[] { "1", "2", "3", "A", "B" }, Stands };
                 for (int type = 0; type < 3; type++)
@@ -45,6 +49,8 @@ namespace BRALETIA.Tests
                 }
                 form.Connect(Tool.FreePort());
                 Assert.EndsWith("连接失败", form.LastLog());
+                Thread.Sleep(200);
+                Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", peer));
             }
         }
 
@@ -80,6 +86,7 @@ namespace BRALETIA.Tests
                 form.Connect(Tool.Peer(Tool.Frame(120.5f, 121.25f), 30), 1);
                 form.Press("btn_1_MeasurementResult");
                 Assert.Equal("1#测量结果为：120.5,121.25", form.TextOf("txtDate"));
+                File.WriteAllText("DataSetting.ini", "_readtimeout=abc\n");
                 form.Connect(Tool.Peer(null, 3000), 1);
                 form.Press("btn_1_MeasurementResult");
                 Assert.EndsWith("获取1#测量结果失败（UnKnownFail）", form.LastLog());
@@ -149,7 +156,7 @@ namespace BRALETIA.Tests
         {
             using (MainForm form = Tool.NewForm())
             {
-                string data = "ATLWEIGHT_1=120.5\nQueryLatestFilterMMData1=";
+                string data = "ATLWEIGHT_1=120.5\nQueryLatestFilterMMData2=" + Tool.MM(15) + "\nQueryLatestFilterMMData1=";
                 form.Connect(Tool.StandIn(data + Tool.MM(15)), 0, false, true);
                 form.GetMMRencentDate();
                 form.GetMMRencentDate();
@@ -162,6 +169,7 @@ namespace BRALETIA.Tests
                 Assert.EndsWith(",16," + Tool.MM(16) + ",", mm[2]);
                 Assert.Equal(3, measure.Length);
                 Assert.EndsWith(",16,120.5", measure[2]);
+                Assert.Single(Tool.ReadLines("..\\2#测量结果.csv"));
 
                 BaseWirteFile file = new BaseWirteFile();
                 file.OpenFile("closed.csv", "");

@@ -61,6 +61,9 @@ namespace BRALETIA.Tests
             string day = "Log\\" + now.ToString("yyyyMM") + "\\" + now.ToString("dd");
             Assert.False(File.Exists(day + "Debug.log"));
             Assert.EndsWith("：normal", File.ReadAllLines(day + "Normal.log").Single());
+            // 测试宿主的配置里没有systemstatu，按默认的Test记调试信息
+            BaseClass.SaveDebug("debug");
+            Assert.EndsWith("：debug", File.ReadAllLines(day + "Debug.log").Single());
         }
 
         [Fact]
